@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class Saw : MonoBehaviour
+{
+    [SerializeField]
+    private float rotationSpeed;
+    [SerializeField]
+    private bool move;
+    [SerializeField]
+    private Vector2 startPos;
+    [SerializeField]
+    private Vector2 finishPos;
+    [SerializeField]
+    private float speed;
+
+    private bool isFinish = false;
+    private void Update()
+    {
+        if (move)
+        {
+            if (isFinish)
+            {
+                Move(startPos);
+            }
+            else
+            {
+                Move(finishPos);
+            }
+        } else
+        {
+            transform.Rotate(0, 0, rotationSpeed * Time.deltaTime);
+        }
+    }
+
+    private void Move(Vector2 finishPos)
+    {
+        transform.position = Vector2.MoveTowards(transform.position, finishPos, speed * Time.deltaTime);
+        if (Vector2.Distance(transform.position, finishPos) <= 0)
+        {
+            isFinish = !isFinish;
+        }
+    }
+}
