@@ -86,6 +86,7 @@ public class GameTests
     {
         player.transform.position = new Vector2(2.5f, 0);
         Program.Play("wait");
+        Assert.Equal("1", Text("coins"));
         player.transform.position = Level.Find("saw").transform.position;
         Program.Play("wait");
         Assert.Equal("2", Text("health"));
