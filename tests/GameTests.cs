@@ -59,14 +59,19 @@ public class GameTests
     public void JumpsOnlyFromTheFloor()
     {
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
-        Program.Play("space");
+        Animator animator = player.GetComponent<Animator>();
+        Program.Play("space 2");
         Assert.True(player.transform.position.y > 0);
         Assert.Equal("jump", player.GetComponent<AudioSource>().played.name);
         float rising = body.velocity.y;
-        Program.Play("space");
+        Program.Play("space 2");
         Assert.True(body.velocity.y < rising);
         Program.Play("wait 100");
         Assert.Equal(0, player.transform.position.y);
+        Assert.False(animator.parameters["isJump"]);
+        player.transform.position = new Vector2(0, 2);
+        Program.Play("wait 2");
+        Assert.True(animator.parameters["isJump"]);
     }
 
     [Fact]

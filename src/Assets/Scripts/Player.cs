@@ -28,6 +28,8 @@ public class Player : MonoBehaviour
     public bool canMove = true;
     [SerializeField]
     private float wait;
+    [SerializeField]
+    private bool jump;
 
     private void Start()
     {
@@ -40,6 +42,10 @@ public class Player : MonoBehaviour
     }
     private void Update()
     {             
+        if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.W))
+        {
+            jump = true;
+        }
     }
     private void FixedUpdate()
     {
@@ -69,7 +75,7 @@ public class Player : MonoBehaviour
         {
             anim.SetBool("isRun", false);
         }
-        if ((Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.W)) && canMove)
+        if (jump && canMove)
         {
             if (rb.velocity.y == 0)
             {
@@ -77,10 +83,11 @@ public class Player : MonoBehaviour
                 aus.PlayOneShot(jumpClip);
             }
         }
+        jump = false;
         if (rb.velocity.y == 0)
         {
             anim.SetBool("isJump", false);
-        } else if ((rb.velocity.y != 0) && (rb.velocity.y % 1 == 0))
+        } else if (rb.velocity.y != 0)
         {
             anim.SetBool("isJump", true);
             wait = 5f;
