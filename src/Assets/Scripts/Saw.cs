@@ -32,10 +32,10 @@ public class Saw : MonoBehaviour
         }
     }
 
-    private void Move(Vector2 finishPos)
+    private void Move(Vector2 targetPos)
     {
-        transform.position = Vector2.MoveTowards(transform.position, finishPos, speed * Time.deltaTime);
-        if (Vector2.Distance(transform.position, finishPos) <= 0)
+        transform.position = Vector2.MoveTowards(transform.position, targetPos, speed * Time.deltaTime);
+        if (Vector2.Distance(transform.position, targetPos) <= 0)
         {
             isFinish = !isFinish;
         }
