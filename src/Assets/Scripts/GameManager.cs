@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    public IEnumerator TextGuid(string message)
+    public IEnumerator TextGuide(string message)
     {
         guid.text = message;
         yield return new WaitForSeconds(3f);

@@ -104,7 +104,7 @@ public class Player : MonoBehaviour
         if (collision.CompareTag("Coin"))
         {
             GameManager.Instance.AddCoin();
-            StartCoroutine(gameManager.TextGuid("Вы подобрали монетку!"));
+            StartCoroutine(gameManager.TextGuide("Вы подобрали монетку!"));
             Destroy(collision.gameObject);
             aus.PlayOneShot(coinClip);
         }
@@ -112,7 +112,7 @@ public class Player : MonoBehaviour
         {
             GameManager.Instance.GetDamage();
             aus.PlayOneShot(damageClip);
-            StartCoroutine(gameManager.TextGuid("Вы получили урон!"));
+            StartCoroutine(gameManager.TextGuide("Вы получили урон!"));
             transform.position = startPos;
         }
     }
@@ -121,7 +121,7 @@ public class Player : MonoBehaviour
         if (collision.collider.CompareTag("Enemy"))
         {
             GameManager.Instance.GetDamage();
-            StartCoroutine(gameManager.TextGuid("Вы получили урон!"));
+            StartCoroutine(gameManager.TextGuide("Вы получили урон!"));
             aus.PlayOneShot(damageClip);
             transform.position = startPos;
         }
