@@ -87,7 +87,7 @@ public class Player : MonoBehaviour
         if (rb.velocity.y == 0)
         {
             anim.SetBool("isJump", false);
-        } else if (rb.velocity.y != 0)
+        } else
         {
             anim.SetBool("isJump", true);
             wait = 5f;
